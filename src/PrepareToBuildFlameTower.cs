@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts a flame tower against the shared tower total once accepted.
+/// </summary>
+public class PrepareToBuildFlameTower : PrepareToBuild {
+	
+	public PrepareToBuildFlameTower ()
+	{
+	}
+	
+	// Use this for initialization
+	public override void Start ()
+	{
+		base.Start ();
+	}
+	
+	// Update is called once per frame
+	public override void Update ()
+	{
+		base.Update ();
+	}
+	
+	public override void accept ()
+	{
+		base.accept ();
+		playerInfo.curNumberOfTower++;
+	}
+}
