@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows level and player name; the exp bar method is never called from OnGUI.
+/// Shows level, player name and the exp bar.
 /// </summary>
 public class LevelHUD : MonoBehaviour {
 
@@ -29,6 +29,7 @@ public class LevelHUD : MonoBehaviour {
     void OnGUI() {
         showLevelIcon();
         showPlayerName();
+        showExpBar();
     }
 
     private void showLevelIcon() {
@@ -73,13 +74,12 @@ public class LevelHUD : MonoBehaviour {
     }
 
     /// <summary>
-    /// Any rate up to 0.25 is drawn as 0.08, so the bar jumps from 8% to just over 25% once exp
-    /// passes a quarter.
+    /// Clamped to 0.08 to 1, as the gold and resource bars are.
     /// </summary>
     private float getCurExpPercent(float cur, float max) {
         float rate = cur / max;
 
-        if (rate <= .25f) {
+        if (rate <= .08f) {
             rate = .08f;
         } else if (rate >= 1) {
             rate = 1;
