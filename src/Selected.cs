@@ -52,8 +52,8 @@ public class Selected : MonoBehaviour {
 								bi.selectModel.SetActive(false);
 								normalStateBuild.isSelected = false;
 								// seleted is the field name on StateController and is used as it
-								// stands.
-								sc.seleted = null;
+								// stands; it is cleared only when it holds this building.
+								if(sc.seleted == gameObject) sc.seleted = null;
 							}
 						}
 						else if(bi.state == "Building In Progress")
@@ -64,14 +64,14 @@ public class Selected : MonoBehaviour {
 								isSelected = false;
 								bi.selectModel.SetActive(false);
 								buildingInProgress.isSelected = false;
-								sc.seleted = null;
+								if(sc.seleted == gameObject) sc.seleted = null;
 							}
 						}
 						else
 						{
 							isSelected = false;
 							bi.selectModel.SetActive(false);
-							sc.seleted = null;
+							if(sc.seleted == gameObject) sc.seleted = null;
 						}
 					}
 				}

@@ -177,4 +177,118 @@ public class BuildingTests {
 		Assert.Equal(0, pi.gem);
 		Assert.Equal(5000, pi.curGold);
 	}
+
+	[Fact]
+	public void clickSelectsHoverLightsAndAClickElsewhereDeselects() {
+		GameObject gg = Play.build(0, "Gold Generator");
+		Vector3 p = gg.transform.position;
+		Selected selected = gg.GetComponent<Selected>();
+		Play.click(p + new Vector3(0, 0, 12));
+		Assert.False(selected.isSelected);
+		Assert.False(gg.GetComponent<BuildingInformation>().selectModel.activeSelf);
+		Assert.Null(Play.control("moveStyle"));
+		Vector3 top = Camera.main.WorldToScreenPoint(p + new Vector3(0, 6, 0));
+		Play.run("move " + top.x + " " + (Screen.height - top.y), "frames 1");
+		Assert.True(selected.light.activeSelf);
+		Play.click(p + new Vector3(0, 6, 0));
+		Assert.True(selected.isSelected);
+		Assert.True(gg.GetComponent<BuildingInformation>().selectModel.activeSelf);
+		Assert.False(selected.light.activeSelf);
+		Assert.NotNull(Play.control("moveStyle"));
+
+		Play.look(150, 110);
+		Play.click(new Vector3(150, 8, 110));
+		Assert.False(Play.find<Selected>("Head Quater").isSelected);
+		Assert.False(selected.isSelected);
+	}
+
+	[Fact]
+	public void buildingMovesOnTheGridUnlessItOverlapsThenUpgradesAndSells() {
+		GameObject gg = Play.build(0, "Gold Generator");
+		Vector3 from = gg.transform.position;
+		Play.click("moveStyle");
+		Assert.True(gg.GetComponent<BuildingInformation>().chooseLocationModel.activeSelf);
+		Play.look(100, 60);
+		Play.click(new Vector3(100, 0, 60));
+		Assert.Equal(new Vector3(101, 0, 61), gg.transform.position);
+		Assert.Equal("Button", Play.control("doneStyle").kind);
+		Play.look(150, 110);
+		Play.click(new Vector3(150, 8, 110));
+		Play.run("frames 1");
+		Assert.Null(Play.control("doneStyle"));
+		Assert.Equal("Box", Play.control("unclickMove").kind);
+		Play.click("cancelStyle");
+		Assert.Equal(from, gg.transform.position);
+		Assert.True(gg.GetComponent<NormalStateBuild>().myTrigger.activeSelf);
+
+		pi.curGold = 900;
+		Play.run("frames 1");
+		Assert.Equal("Box", Play.control("unclickUpgrade").kind);
+		pi.curGold = 3000;
+		Play.click("sellStyle");
+		Assert.Null(GameObject.Find("Gold Generator"));
+		Assert.Equal(3500, pi.curGold);
+		Assert.Equal(0, pi.curNumberOfGG);
+
+		GameObject tower = Play.build(1, "Archer Tower");
+		pi.curGold = 0;
+		Play.click("1000 U");
+		Assert.Equal(-1000, pi.curGold);
+		Assert.Equal("Building In Progress", tower.GetComponent<BuildingInformation>().state);
+		Assert.True(tower.GetComponent<BuildingInProgress>().coolDownStart);
+
+		Play.click(new Vector3(160, 0, 90));
+		Play.click(new Vector3(150, 8, 110));
+		Assert.True(Play.find<Selected>("Head Quater").isSelected);
+		Assert.Null(Play.control("moveStyle"));
+		Assert.Null(Play.control("sellStyle"));
+	}
+
+	[Fact]
+	public void goldGeneratorGathersUpToItsMaxAndPaysOnAClick() {
+		GameObject gg = Play.build(0, "Gold Generator");
+		NormalStateBuildGoldGenerator generator = gg.GetComponent<NormalStateBuildGoldGenerator>();
+		Play.run("wait 7");
+		Assert.Null(Play.control("goldHere"));
+		Play.run("wait 2");
+		Assert.NotNull(Play.control("goldHere"));
+		Play.run("wait 40");
+		Assert.Equal(200, generator.curGold);
+		Play.click(gg.transform.position + new Vector3(0, 6, 0));
+		Assert.Equal(2700, pi.curGold);
+		Assert.InRange(generator.curGold, 0, 0.5f);
+		Play.click("1000");
+		float held = generator.curGold;
+		Play.run("wait 5");
+		Assert.Equal(held, generator.curGold);
+	}
+
+	[Fact]
+	public void barrackTrainsACompanionFor200Gold() {
+		Play.build(0, "Barrack");
+		Play.click("barrackSpecIcon");
+		Play.click("Train");
+		Assert.Equal(1800, pi.curGold);
+		Assert.True(pi.companion);
+		Assert.NotNull(Play.control("Trained"));
+		Assert.Null(Play.control("Train"));
+	}
+
+	[Fact]
+	public void arrowKeysPanTheCameraInsideItsBoundsAndTheWheelZooms() {
+		Transform rig = GameObject.Find("Camera").transform;
+		Play.run("hold UpArrow", "wait 1", "release UpArrow", "frames 1");
+		Assert.Equal(140, rig.position.x, 0);
+		Assert.Equal(100, rig.position.z, 0);
+		rig.position = new Vector3(200, 40, 201);
+		Play.run("key UpArrow");
+		Assert.Equal(200, rig.position.x);
+		Assert.Equal(201, rig.position.z);
+		Play.run("key RightArrow");
+		Assert.Equal(200.2f, rig.position.x, 2);
+		for(int i = 0; i < 200; i++) Play.run("scroll 1");
+		Assert.InRange(rig.position.y, 14.8f, 15);
+		for(int i = 0; i < 200; i++) Play.run("scroll -1");
+		Assert.InRange(rig.position.y, 50, 50.2f);
+	}
 }
