@@ -165,6 +165,15 @@ public static class Scenes {
 			add<WayPoint>(wayPoints[i]);
 			box(wayPoints[i], 2, 2, true);
 		}
+		// CombatQuitHUD lets time run each frame: the WaveController, after it, stops it at the end
+		GameObject combatHud = make("CombatStatusHUD", 0, 0, 0);
+		add<HealthBarHUD>(combatHud);
+		add<ManaBarHUD>(combatHud);
+		add<ExpHUD>(combatHud);
+		add<SkillListHUD>(combatHud);
+		add<PlayerIconHUD>(combatHud);
+		add<CombatInfo>(combatHud);
+		add<CombatQuitHUD>(combatHud);
 		WaveController wc = add<WaveController>(make("WaveController", 0, 0, 0));
 		wc.portal1 = make("Portal1", 225, 0, 185);
 		wc.portal2 = make("Portal2", 75, 0, 185);
@@ -184,20 +193,12 @@ public static class Scenes {
 		((AIApproaching_Spider)add(chaser, typeof(AIApproaching_Spider), false)).moveSpeed = 6;
 		add(chaser, typeof(AICombat_Spider), false);
 		wc.enemy[3].GetComponent<EnemyHPGUI>().isSpecial = true;
-		GameObject combatHud = make("CombatStatusHUD", 0, 0, 0);
-		add<HealthBarHUD>(combatHud);
-		add<ManaBarHUD>(combatHud);
-		add<ExpHUD>(combatHud);
-		add<SkillListHUD>(combatHud);
-		add<PlayerIconHUD>(combatHud);
-		add<CombatInfo>(combatHud);
-		add<CombatQuitHUD>(combatHud);
 		MyController clickToMove = add<MyController>(make("ClickToMove", 0, 0, 0));
 		clickToMove.cam = combatCamera.camera;
 		clickToMove.wayPoint = prefab("MoveTarget");
 		add<AIMoveTarget>(clickToMove.wayPoint);
 		box(clickToMove.wayPoint, 2, 2, true);
-		sc.combatStateObjects = new GameObject[] { combatCamera, wayPoints[0], wayPoints[1], wayPoints[2], wc.gameObject, wc.portal1, wc.portal2, wc.portal3, combatHud, clickToMove.gameObject };
+		sc.combatStateObjects = new GameObject[] { combatCamera, wayPoints[0], wayPoints[1], wayPoints[2], combatHud, wc.gameObject, wc.portal1, wc.portal2, wc.portal3, clickToMove.gameObject };
 		foreach(GameObject o in sc.combatStateObjects) o.SetActive(false);
 
 		sc.player = player(hpText);

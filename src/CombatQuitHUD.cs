@@ -63,9 +63,11 @@ public class CombatQuitHUD : MonoBehaviour {
 	  
 	  if(GUI.Button(new Rect(40,400,120,40),"Accept",button))
 	  {
-		  // Accept returns to the normal state and clears the combat objects, but isShowDialog
-		  // stays true, so time stays paused.
+		  // Accept returns to the normal state, clears the combat objects and closes the dialog;
+		  // time runs again here, since this object is hidden in the normal state.
 		  sc.isNormal = true;
+		  isShowDialog = false;
+		  Time.timeScale = 1;
 		  removeUnrelatedObject();
 	  }
 	  if(GUI.Button(new Rect(180,400,120,40),"Cancel",button))

@@ -111,6 +111,7 @@ public class WaveController : MonoBehaviour {
 	private void windowFunction(int windowID){
 		GUI.Label(new Rect(40,80,290,400),script,texting);
 		if(GUI.Button(new Rect(100,400,120,40),"Return Main Menu", button)){
+			Time.timeScale = 1;
 			Application.LoadLevel("MainScene");
 		}
 	}

@@ -66,6 +66,14 @@ static class Play {
 		run("click " + p.x + " " + (Screen.height - p.y), "frames 1");
 	}
 
+	// accepts the combat dialog and waits out the countdown, until the player is there
+	public static GameObject fight() {
+		click("combatIcon");
+		click("Accept");
+		run("wait 5.1");
+		return GameObject.FindGameObjectWithTag("Player");
+	}
+
 	// moves the building camera to look at a point of the ground
 	public static void look(float x, float z) {
 		GameObject.Find("Camera").transform.position = new Vector3(x - 20, 40, z - 20);
