@@ -11,6 +11,21 @@ public class CombatTests {
 		wc = GameObject.Find("StateController").GetComponent<StateController>().combatStateObjects[5].GetComponent<WaveController>();
 	}
 
+	// only the test's own enemies from here on
+	void quiet() {
+		wc.enabled = false;
+		foreach(GameObject o in GameObject.FindGameObjectsWithTag("Enemy")) Object.Destroy(o);
+		Play.run("frames 1");
+	}
+
+	GameObject spawn(int kind, float x, float z) {
+		return (GameObject)Object.Instantiate(wc.enemy[kind], new Vector3(x, 0, z), Quaternion.identity);
+	}
+
+	static int count(string name) {
+		return System.Array.FindAll(Host.scene(), o => o.name == name).Length;
+	}
+
 	static string shown(string name) {
 		GUIText t = GameObject.Find(name).guiText;
 		return t.enabled ? t.text : null;
@@ -89,5 +104,169 @@ public class CombatTests {
 		Assert.NotNull(GameObject.Find("MarketHUD"));
 		Assert.Null(GameObject.FindGameObjectWithTag("Enemy"));
 		Assert.Null(GameObject.FindGameObjectWithTag("Player"));
+	}
+
+	[Fact]
+	public void arrowsRunThePlayerAndKeysAttackUseTheSkillDieAndRevive() {
+		GameObject player = Play.fight();
+		quiet();
+		Animator anim = player.GetComponent<Animator>();
+		Play.run("hold RightArrow", "wait 1", "release RightArrow", "frames 10");
+		Assert.InRange(player.transform.position.x, 198, 200);
+		Assert.Equal("Idle", anim.state);
+		Vector3 cam = GameObject.Find("CameraCombat").transform.position;
+		Assert.Equal(new Vector3(player.transform.position.x, 4, player.transform.position.z), cam);
+
+		Play.run("key F", "frames 10");
+		Assert.Equal("Attack1", anim.state);
+		Play.run("wait 1");
+		Assert.Equal(1, count("AttackCube(Clone)"));
+		Play.run("wait 3", "key F", "frames 10", "key F", "frames 10");
+		Assert.Equal("Attack2", anim.state);
+		Play.run("wait 1");
+		Assert.Equal(2, count("AttackCube(Clone)"));
+		Play.run("wait 3", "key F", "frames 10", "key F", "frames 10", "key F", "frames 10");
+		Assert.Equal("Attack3", anim.state);
+		Play.run("wait 1");
+		Assert.Equal(3, count("AttackCube(Clone)"));
+		Assert.Equal("Idle", anim.state);
+
+		Play.run("wait 3", "key G", "frames 10");
+		Assert.Equal("Skill1", anim.state);
+		Play.run("key X");
+		Assert.Equal(1, count("AttackCube(Clone)"));
+		player.GetComponent<CharacterInformation>().curHp = 250;
+		Play.run("frames 1");
+		Assert.Equal(120, Play.control("healthStyle").rect.width);
+		Play.run("key P", "frames 10");
+		Assert.Equal("Death", anim.state);
+		Play.run("key U", "frames 10");
+		Assert.Equal("Idle", anim.state);
+	}
+
+	[Fact]
+	public void attackDamageIsAMissAHitOrADoubledCrit() {
+		Move move = Play.fight().GetComponent<Move>();
+		int misses = 0, crits = 0;
+		for(int i = 0; i < 300; i++) {
+			move.generateAttackCube();
+			AttackCubeAdjustment cube = GameObject.Find("AttackCube(Clone)").GetComponent<AttackCubeAdjustment>();
+			cube.name = "rolled";
+			if(cube.damageType == "miss") misses++;
+			if(cube.damageType == "crit") crits++;
+			if(cube.damageType == "miss") Assert.Equal(0, cube.damage);
+			else if(cube.damageType == "crit") Assert.InRange(cube.damage, 130, 152);
+			else Assert.InRange(cube.damage, 65, 76);
+		}
+		Assert.InRange(misses, 1, 40);
+		Assert.InRange(crits, 1, 40);
+	}
+
+	[Fact]
+	public void aCubeHurtsALiveEnemyTurnsItOnThePlayerAndAKillIsCounted() {
+		GameObject player = Play.fight();
+		quiet();
+		GameObject spider = spawn(0, 190, 66);
+		spider.GetComponent<EnemyAI>().moveSpeed = 0;
+		EnemyInformation ei = spider.GetComponent<EnemyInformation>();
+		Play.run("key X");
+		AttackCubeAdjustment cube = GameObject.Find("AttackCube(Clone)").GetComponent<AttackCubeAdjustment>();
+		Play.run("wait 1");
+		Assert.Equal(150 - cube.damage, ei.curHP);
+		Assert.True(spider.GetComponent<EnemyAI>().isHitByPlayer);
+		Assert.NotNull(Play.control("hpBar"));
+		string text = GameObject.Find("DamageText(Clone)").guiText.text;
+		Assert.Contains(text, new[] { "Miss", "- " + cube.damage, "Crit - " + cube.damage });
+
+		ei.curHP = 1;
+		for(int i = 0; i < 5 && !ei.isDead; i++) Play.run("key X", "wait 1");
+		Assert.True(ei.isDead);
+		Assert.Equal("death1", spider.animation.clip);
+		Assert.False(spider.GetComponent<EnemyAI>().enabled);
+		Assert.Equal(1, wc.enemyKilled);
+		Play.run("wait 4.5");
+		Assert.False(spider == null);
+		Play.run("wait 0.6");
+		Assert.True(spider == null);
+
+		GameObject boss = spawn(3, 150, 150);
+		Play.run("frames 1");
+		boss.GetComponent<EnemyHPGUI>().printDamage(1000, "");
+		Assert.Equal(1, wc.curBoss);
+		Assert.Equal(1, wc.enemyKilled);
+	}
+
+	[Fact]
+	public void enemyStrikesTheNearestLiveTowerThenMakesForTheHeadquarters() {
+		GameObject tower = Play.build(1, "Archer Tower");
+		tower.transform.position = new Vector3(120, 0, 60);
+		Play.fight();
+		quiet();
+		tower.GetComponent<BuildingInformation>().radius.SetActive(false);
+		tower.GetComponent<BuildingInformation>().radius = null;
+		GameObject spider = spawn(0, 140, 60);
+		EnemyAI ai = spider.GetComponent<EnemyAI>();
+		Play.run("wait 3");
+		Assert.Equal(tower, ai.nearestTower);
+		Assert.True(ai.isReached);
+		Assert.InRange(spider.transform.position.x, 125, 127);
+		BuildingInformation bi = tower.GetComponent<BuildingInformation>();
+		Play.run("wait 2");
+		Assert.True(bi.curHitPoint < 500 || GameObject.Find("HPText(Clone)").guiText.text == "Miss");
+		Assert.NotNull(Play.control("hpBar"));
+		bi.curHitPoint = 1;
+		Play.run("wait 4");
+		Assert.True(tower == null);
+		Assert.True(ai.isChasingHeadQuater);
+		Play.run("wait 2");
+		Assert.True(Vector3.Distance(spider.transform.position, new Vector3(150, 0, 110)) < 50);
+
+		BuildingHPGUI hq = Play.find<BuildingHPGUI>("Head Quater");
+		hq.deductHP(5000);
+		Play.run("frames 1");
+		Assert.True(Play.find<BuildingInformation>("Head Quater").isDead);
+	}
+
+	[Fact]
+	public void enemyGoesForANearPlayerStrikesUnlessItGotAwayAndLeavesItDead() {
+		GameObject player = Play.fight();
+		quiet();
+		CharacterInformation ci = player.GetComponent<CharacterInformation>();
+		GameObject spider = spawn(0, 190, 60);
+		EnemyAI ai = spider.GetComponent<EnemyAI>();
+		Play.run("frames 1");
+		Assert.True(ai.isHitByPlayer);
+		Play.run("wait 4");
+		Assert.True(ai.isReached);
+		Assert.True(ci.curHp < 500 || GameObject.Find("HPText(Clone)").guiText.text == "Miss");
+		Assert.Equal(new Color(255, 0, 0, 1).r, GameObject.Find("HPText(Clone)").guiText.material.color.r);
+
+		ai.moveSpeed = 0;
+		player.transform.position = new Vector3(190, 0, 30);
+		Play.run("frames 1");
+		float hp = ci.curHp;
+		Play.run("wait 2");
+		Assert.Equal(hp, ci.curHp);
+		player.transform.position = new Vector3(190, 0, 20);
+		Play.run("frames 1");
+		Assert.False(ai.isHitByPlayer);
+
+		player.transform.position = spider.transform.position;
+		ai.isReached = true;
+		ci.curHp = 0;
+		Play.run("frames 1");
+		Assert.True(ci.isDead);
+		Assert.Equal("Respawn In", GameObject.Find("GUIBeReady").guiText.text);
+		Assert.Equal("3", shown("GUICounting"));
+		Play.run("wait 1");
+		Assert.Equal("2", shown("GUICounting"));
+		Play.run("wait 1");
+		Assert.Equal("1", shown("GUICounting"));
+		Assert.True(ai.isChasingHeadQuater);
+		player.transform.position = new Vector3(190, 0, 20);
+		Play.run("wait 1.1");
+		Assert.False(ci.isDead);
+		Assert.Equal(500, ci.curHp);
+		Assert.Null(shown("GUICounting"));
 	}
 }
