@@ -269,4 +269,119 @@ public class CombatTests {
 		Assert.Equal(500, ci.curHp);
 		Assert.Null(shown("GUICounting"));
 	}
+
+	[Fact]
+	public void towersShootEnemiesInRangeAndFlameAndFrostArrowsBurnAndFreeze() {
+		pi.gem = 5;
+		GameObject archer = Play.build(1, "Archer Tower");
+		GameObject flame = Play.build(1, "Flame Tower");
+		GameObject frost = Play.build(1, "Frost Tower");
+		archer.transform.position = new Vector3(80, 0, 60);
+		flame.transform.position = new Vector3(80, 0, 160);
+		frost.transform.position = new Vector3(220, 0, 160);
+		Play.fight();
+		quiet();
+		Assert.True(archer.GetComponent<BuildingInformation>().radius.activeInHierarchy);
+		GameObject[] near = { spawn(0, 92, 60), spawn(0, 92, 160), spawn(0, 208, 160) };
+		foreach(GameObject o in near) o.GetComponent<EnemyAI>().moveSpeed = 0;
+		Play.run("wait 0.9");
+		Assert.Equal(150, near[0].GetComponent<EnemyInformation>().curHP);
+		Play.run("wait 0.4");
+		Assert.Equal(120, near[0].GetComponent<EnemyInformation>().curHP);
+		Assert.Equal(110, near[1].GetComponent<EnemyInformation>().curHP);
+		Assert.True(near[1].GetComponent<EffectControl>().burn.activeSelf);
+		Assert.True(near[2].GetComponent<EffectControl>().frost.activeSelf);
+		Assert.False(near[0].GetComponent<EffectControl>().isBurn);
+		Play.run("wait 1.5");
+		Assert.Equal(90, near[0].GetComponent<EnemyInformation>().curHP);
+	}
+
+	[Fact]
+	public void companionFightsANearEnemyAndFollowsThePlayer() {
+		pi.companion = true;
+		GameObject player = Play.fight();
+		quiet();
+		GameObject companion = GameObject.Find("Companion(Clone)");
+		GameObject spider = spawn(0, 215, 46);
+		spider.GetComponent<EnemyAI>().moveSpeed = 0;
+		Play.run("wait 2");
+		Assert.True(companion.GetComponent<AIFighting>().enabled);
+		Assert.True(Vector3.Distance(companion.transform.position, spider.transform.position) <= 4);
+		EnemyInformation ei = spider.GetComponent<EnemyInformation>();
+		Play.run("wait 6");
+		Assert.True(ei.curHP < 150);
+		ei.curHP = 0;
+		ei.isDead = true;
+		Play.run("frames 2");
+		Assert.False(companion.GetComponent<AIFighting>().enabled);
+		Play.run("wait 2");
+		Assert.True(companion.GetComponent<AISearching>().enabled);
+		Assert.InRange(Vector3.Distance(companion.transform.position, player.transform.position), 14, 15.01f);
+		player.transform.position = new Vector3(190, 0, 100);
+		Play.run("frames 2");
+		Assert.True(companion.GetComponent<AIApproaching>().isApproachPlayer);
+		Play.run("wait 6");
+		Assert.InRange(Vector3.Distance(companion.transform.position, player.transform.position), 14, 15.01f);
+	}
+
+	[Fact]
+	public void waypointSpiderWalksTheWaypointsThenStrikesTheHeadquarters() {
+		Play.fight();
+		quiet();
+		GameObject spider = spawn(1, 190, 170);
+		AIEnemySearching searching = spider.GetComponent<AIEnemySearching>();
+		Play.run("wait 3");
+		Assert.Equal(1, searching.curWayPoint);
+		Play.run("wait 3.8");
+		Assert.Equal(2, searching.curWayPoint);
+		Play.run("wait 3.7");
+		Assert.Equal(3, searching.curWayPoint);
+		Assert.True(Vector3.Distance(new Vector3(160, 0, 130), spider.transform.position) < 3);
+		AIEnemyCombat combat = spider.GetComponent<AIEnemyCombat>();
+		Assert.True(combat.enabled);
+		BuildingInformation hq = Play.find<BuildingInformation>("Head Quater");
+		int[] after = new int[2];
+		for(int i = 0; i < 2; i++) {
+			Play.run("wait 2.5");
+			after[i] = hq.curHitPoint;
+		}
+		Assert.True(after[0] < 2000 || after[1] < after[0]);
+	}
+
+	[Fact]
+	public void chasingSpiderRunsAtANearLivePlayerAndStrikesItWithinReach() {
+		GameObject player = Play.fight();
+		quiet();
+		CharacterInformation ci = player.GetComponent<CharacterInformation>();
+		GameObject spider = spawn(2, 190, 126);
+		Play.run("wait 1");
+		Assert.True(spider.GetComponent<AISearching_Spider>().enabled);
+		Assert.Equal(new Vector3(190, 0, 126), spider.transform.position);
+		spider.transform.position = new Vector3(190, 0, 80);
+		Play.run("frames 2");
+		Assert.True(spider.GetComponent<AIApproaching_Spider>().enabled);
+		Play.run("wait 5.5");
+		Assert.True(spider.GetComponent<AICombat_Spider>().enabled);
+		Assert.True(Vector3.Distance(spider.transform.position, player.transform.position) <= 3);
+		Play.run("wait 4");
+		Assert.True(ci.curHp < 500);
+		player.transform.position = new Vector3(190, 0, 20);
+		Play.run("wait 2.5");
+		Assert.True(spider.GetComponent<AIApproaching_Spider>().enabled);
+		Assert.False(spider.GetComponent<AICombat_Spider>().enabled);
+	}
+
+	[Fact]
+	public void aClickOnTheGroundPutsAMarkerThatThePlayerWalksInto() {
+		GameObject player = Play.fight();
+		quiet();
+		Play.run("click 640 360", "frames 1");
+		GameObject marker = GameObject.Find("MoveTarget(Clone)");
+		Assert.InRange(marker.transform.position.z, 60, 62);
+		Assert.Equal(190, marker.transform.position.x, 1);
+		Play.run("hold UpArrow", "wait 1", "frames 1");
+		Assert.False(marker == null);
+		Play.run("wait 1", "release UpArrow", "frames 1");
+		Assert.True(marker == null);
+	}
 }
