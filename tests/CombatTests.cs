@@ -244,6 +244,7 @@ public class CombatTests {
 		ai.moveSpeed = 0;
 		player.transform.position = new Vector3(190, 0, 30);
 		Play.run("frames 1");
+		Assert.True(ai.isHitByPlayer);
 		float hp = ci.curHp;
 		Play.run("wait 2");
 		Assert.Equal(hp, ci.curHp);

@@ -130,10 +130,9 @@ namespace UnityEngine {
 
 	public class ParticleSystem : Component {
 		public float duration = 1;
-		public bool isPlaying;
 
+		// nothing to draw: there is no renderer
 		public void Play() {
-			isPlaying = true;
 		}
 	}
 

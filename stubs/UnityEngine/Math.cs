@@ -16,10 +16,6 @@ namespace UnityEngine {
 		public static implicit operator Vector2(Vector3 v) {
 			return new Vector2(v.x, v.y);
 		}
-
-		public override string ToString() {
-			return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ")";
-		}
 	}
 
 	public struct Vector3 {
@@ -139,10 +135,6 @@ namespace UnityEngine {
 			Vector3 t = Vector3.Cross(u, v) * 2;
 			return v + t * q.w + Vector3.Cross(u, t);
 		}
-
-		public override string ToString() {
-			return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ", " + z.ToString("0.0") + ", " + w.ToString("0.0") + ")";
-		}
 	}
 
 	public struct Rect {
@@ -189,10 +181,6 @@ namespace UnityEngine {
 		// the int form leaves out max, as in Unity
 		public static int Range(int min, int max) {
 			return max <= min ? min : generator.Next(min, max);
-		}
-
-		public static float Range(float min, float max) {
-			return min + (float)generator.NextDouble() * (max - min);
 		}
 	}
 }
