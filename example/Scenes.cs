@@ -134,9 +134,9 @@ public static class Scenes {
 		generator.goldPerSec = 5;
 		generator.maxGold = 200;
 		md.towers = new GameObject[] {
-			tower("Archer Tower", 600, 20, 30, typeof(PrepareToBuildArcherTower), typeof(BuildingInProgressArcherTower), typeof(NormalStateBuildArcherTower), hpText, damageText),
-			tower("Flame Tower", 900, 25, 40, typeof(PrepareToBuildFlameTower), typeof(BuildingInProgressFlameTower), typeof(NormalStateBuildFlameTower), hpText, damageText),
-			tower("Frost Tower", 900, 25, 35, typeof(PrepareToBuildFrostTower), typeof(BuildingInProgressFrostTower), typeof(NormalStateBuildFrostTower), hpText, damageText)
+			tower("Archer Tower", 600, 20, 30, typeof(PrepareToBuildArcherTower), typeof(BuildingInProgressArcherTower), typeof(NormalStateBuildArcherTower), hpText),
+			tower("Flame Tower", 900, 25, 40, typeof(PrepareToBuildFlameTower), typeof(BuildingInProgressFlameTower), typeof(NormalStateBuildFlameTower), hpText),
+			tower("Frost Tower", 900, 25, 35, typeof(PrepareToBuildFrostTower), typeof(BuildingInProgressFrostTower), typeof(NormalStateBuildFrostTower), hpText)
 		};
 		md.towers[1].GetComponent<BuildingInProgressFlameTower>().flameParticle = particles(md.towers[1], "Flame");
 		md.towers[2].GetComponent<BuildingInProgressFrostTower>().frostParticle = particles(md.towers[2], "Frost");
@@ -249,7 +249,7 @@ public static class Scenes {
 	}
 
 	// a tower shoots, through its radius, at enemies within about 17
-	static GameObject tower(string title, int price, int time, int damage, Type prepare, Type inProgress, Type normal, GameObject hpText, GameObject damageText) {
+	static GameObject tower(string title, int price, int time, int damage, Type prepare, Type inProgress, Type normal, GameObject hpText) {
 		GameObject o = card(title, price, time, prepare, inProgress, normal, hpText);
 		o.tag = "Tower";
 		BuildingInformation bi = o.GetComponent<BuildingInformation>();
@@ -259,7 +259,7 @@ public static class Scenes {
 		box(bi.radius, 34f / 8, 1, true);
 		Projectile_Radius range = add<Projectile_Radius>(bi.radius);
 		range.reloadTime = 1.5f;
-		range.myProjectile = prefab(title.Replace("Tower", "Arrow").Replace("Archer ", ""));
+		range.myProjectile = prefab(title == "Archer Tower" ? "Arrow" : title.Replace("Tower", "Arrow"));
 		add<Projectile_Arrow>(range.myProjectile).range = 20;
 		box(range.myProjectile, 1, 1, true);
 		range.myProjectile.AddComponent<Rigidbody>();

@@ -39,13 +39,13 @@ namespace UnityEngine {
 			Time.frameCount = 0;
 			quit = false;
 			Input.held.Clear();
-			destroying.Clear();
 			load(name);
 		}
 
 		static void load(string name) {
 			foreach(GameObject o in objects.ToArray()) remove(o);
 			objects.Clear();
+			destroying.Clear();
 			scheduled.Clear();
 			Physics.touching.Clear();
 			loading = null;
