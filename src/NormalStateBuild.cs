@@ -291,7 +291,8 @@ public class NormalStateBuild : MonoBehaviour {
 	
 	public virtual void sell(){
 		
-		// The refund is half the price, as the sell button shows. For example, price 400 returns 200 gold.
+		// The refund is half the price, as the sell button shows. For example, price 400 returns
+		// 200 gold.
 		int returnGold = bi.price/2;
 		
 		playerInfo.addCurGold(returnGold);
