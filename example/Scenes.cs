@@ -62,7 +62,9 @@ public static class Scenes {
 	}
 
 	static void mainScene() {
-		make("Main Camera", 0, 1, -10).AddComponent<Camera>().gameObject.tag = "MainCamera";
+		GameObject view = make("Main Camera", 0, 1, -10);
+		view.tag = "MainCamera";
+		view.AddComponent<Camera>();
 		add<MainGameGUI>(make("MainMenu", 0, 0, 0));
 		GameObject showcase = make("Showcase", 3, 0, 0);
 		showcase.AddComponent<Animation>();
