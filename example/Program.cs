@@ -87,12 +87,12 @@ public static class Program {
 		return s.ToString();
 	}
 
-	// each active object that has a script or a tag: where it is, where Camera.main shows it, and
-	// the clip or animator state it plays
+	// each active object that has a script or a tag, or is a child of one that is listed: where it
+	// is, where Camera.main shows it, and the clip or animator state it plays
 	static string objects() {
 		StringBuilder s = new StringBuilder();
 		foreach(GameObject o in Host.scene()) {
-			if(!o.activeInHierarchy || (o.tag == "Untagged" && o.GetComponent<MonoBehaviour>() == null)) continue;
+			if(!listed(o)) continue;
 			s.Append(o.name + " [" + o.tag + "] at " + o.transform.position);
 			Vector3 p = Camera.main == null ? Vector3.zero : Camera.main.WorldToScreenPoint(o.transform.position);
 			if(p.z > 0) s.Append(" screen (" + Math.Round(p.x) + ", " + Math.Round(Screen.height - p.y) + ")");
@@ -101,5 +101,10 @@ public static class Program {
 			s.Append("\n");
 		}
 		return s.ToString();
+	}
+
+	static bool listed(GameObject o) {
+		Transform parent = o.transform.parent;
+		return o.activeInHierarchy && (o.tag != "Untagged" || o.GetComponent<MonoBehaviour>() != null || (parent != null && listed(parent.gameObject)));
 	}
 }

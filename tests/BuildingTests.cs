@@ -17,6 +17,7 @@ public class BuildingTests {
 		Assert.Equal(156 * 130f / 300, Play.control("expBar").rect.width, 2);
 		pi.curGold = 5000;
 		pi.gem = 9;
+		pi.curResource = 1000;
 		pi.curNumberOfTower = 2;
 		Play.run("frames 1");
 		Assert.Equal("Box", Play.control("unableAddGoldICon").kind);

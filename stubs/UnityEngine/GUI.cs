@@ -55,13 +55,13 @@ namespace UnityEngine {
 		static int target = -1;
 
 		// Unity runs OnGUI for the layout and again for the click: the first pass finds the control
-		// that the click lands on, the second lets it answer
+		// that the click lands on, the second lets it answer; a Box or a Label takes no click
 		internal static void draw() {
 			target = -1;
 			click = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 			pass();
 			if(!Input.mouseDown) return;
-			target = drawn.FindLastIndex(c => c.clip.Contains(click) && c.rect.Contains(click));
+			target = drawn.FindLastIndex(c => c.kind != "Box" && c.kind != "Label" && c.clip.Contains(click) && c.rect.Contains(click));
 			pass();
 		}
 
@@ -79,6 +79,8 @@ namespace UnityEngine {
 				}
 			}
 			foreach(Pending w in windows) {
+				offset = Vector2.zero;
+				clip = new Rect(0, 0, Screen.width, Screen.height);
 				add("Window", w.rect, w.text, w.style);
 				offset = new Vector2(w.rect.x, w.rect.y);
 				clip = w.rect;
