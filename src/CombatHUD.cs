@@ -59,9 +59,9 @@ public class CombatHUD : MonoBehaviour {
 	  
 	  if(GUI.Button(new Rect(40,400,120,40),"Accept",button))
 	  {
-		  // Accept only leaves the normal state; the dialog stays open until Cancel or the icon
-		  // closes it.
+		  // Accept leaves the normal state and closes the dialog.
 		  sc.isNormal = false;
+		  isShowQuest = false;
 	  }
 	  if(GUI.Button(new Rect(180,400,120,40),"Cancel",button))
 	  {

@@ -96,6 +96,16 @@ public class CombatQuitHUD : MonoBehaviour {
 	  {
 		  Destroy(character);
 	  }
+	  
+	  GameObject companion = GameObject.Find("Companion(Clone)");
+	  
+	  if(companion)
+	  {
+		  Destroy(companion);
+	  }
+	  
+	  // The next combat starts its waves afresh.
+	  GameObject.Find("WaveController").GetComponent<WaveController>().restart();
 		
 	 
 	}

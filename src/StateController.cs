@@ -36,6 +36,10 @@ public class StateController : MonoBehaviour {
 	void Update () {
 		if(isNormal){
 			goNormal();
+			// The countdown is re-armed for the next combat.
+			startCoolDown = false;
+			isSummon = false;
+			coolDown = 5.0f;
 			if(seleted != null){
 				Selected s = seleted.GetComponent<Selected>();
 				if(s.isSelected){
@@ -45,8 +49,8 @@ public class StateController : MonoBehaviour {
 				cantChoose = false;
 			}
 		}else{
-			// Combat objects are re-activated every frame while isNormal is false; once set,
-			// startCoolDown is never cleared here.
+			// Combat objects are re-activated every frame while isNormal is false; startCoolDown
+			// is cleared only back in the normal state.
 			goCombat();
 			startCoolDown = true;
 		}

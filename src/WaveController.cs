@@ -86,6 +86,13 @@ public class WaveController : MonoBehaviour {
 			showCombatDialog();
 		}
 	}
+	public void restart(){
+		wave1_No = 0;
+		enemyKilled = 0;
+		curBoss = 0;
+		isBoss = false;
+	}
+	
 	void spawnEnemy(GameObject enemy){
 		
 

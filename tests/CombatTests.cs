@@ -90,9 +90,11 @@ public class CombatTests {
 	}
 
 	[Fact]
-	public void quitDialogStopsTimeAndAcceptReturnsToBuildingWithoutEnemiesOrPlayer() {
+	public void quitDialogStopsTimeAndAcceptReturnsToBuildingWithoutEnemiesOrPlayerAndCombatStartsAfresh() {
+		pi.companion = true;
 		Play.fight();
 		Play.run("wait 3");
+		wc.enemyKilled = 2;
 		Play.click("Quit");
 		Assert.Equal(0, Time.timeScale);
 		Play.click("Cancel");
@@ -104,6 +106,17 @@ public class CombatTests {
 		Assert.NotNull(GameObject.Find("MarketHUD"));
 		Assert.Null(GameObject.FindGameObjectWithTag("Enemy"));
 		Assert.Null(GameObject.FindGameObjectWithTag("Player"));
+		Assert.Null(GameObject.Find("Companion(Clone)"));
+		Assert.Null(Play.control("Accept"));
+
+		Play.click("combatIcon");
+		Play.click("Accept");
+		Assert.Equal("Be Ready", shown("GUIBeReady"));
+		Play.run("wait 5.1");
+		Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
+		Assert.Equal(1, count("Companion(Clone)"));
+		Assert.InRange(wc.wave1_No, 1, 2);
+		Assert.Equal(0, wc.enemyKilled);
 	}
 
 	[Fact]
