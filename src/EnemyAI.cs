@@ -82,9 +82,19 @@ public class EnemyAI : MonoBehaviour {
 
     public virtual void searching() {
         // mainCharInfo is set only when a player exists, so isHitByPlayer must never be true
-        // without one.
+        // without one. Once the player dies, the enemy walks to its next target before it strikes.
         if (isHitByPlayer && mainCharInfo.isDead) {
             isHitByPlayer = false;
+            isReached = false;
+        }
+
+        // A tower that falls is removed at once: the enemy chooses again among the live towers
+        // and, unless it is fighting the player, walks to its new target before it strikes.
+        if (!nearestTower && nearestDistance != Mathf.Infinity) {
+            nearestDistance = Mathf.Infinity;
+            if (!isHitByPlayer) {
+                isReached = false;
+            }
         }
 
         GameObject[] towerList = GameObject.FindGameObjectsWithTag("Tower");
@@ -101,8 +111,8 @@ public class EnemyAI : MonoBehaviour {
         if (towerListAlive.Count > 0) {
             foreach(GameObject t in towerListAlive) {
                 float distance = Vector3.Distance(transform.position, t.transform.position);
-                // nearestDistance is never reset while towers stand, so a tower is replaced only
-                // by a strictly closer one; a dead target is cleared in attackTarget.
+                // nearestDistance is reset only when the target falls (above, or in attackTarget),
+                // so a standing tower is replaced only by a strictly closer one.
                 if (distance < nearestDistance) {
                     nearestDistance = distance;
                     nearestTower = t;

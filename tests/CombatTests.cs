@@ -26,6 +26,22 @@ public class CombatTests {
 		return System.Array.FindAll(Host.scene(), o => o.name == name).Length;
 	}
 
+	// a tower that shoots no more, so only the enemies' strikes change its hit points
+	static void unarmed(GameObject tower) {
+		tower.GetComponent<BuildingInformation>().radius.SetActive(false);
+		tower.GetComponent<BuildingInformation>().radius = null;
+	}
+
+	// waits until the enemy reaches its target, while its target takes no strike
+	static void reaches(EnemyAI ai, BuildingInformation target) {
+		int hp = target.curHitPoint;
+		for(int i = 0; i < 500 && !ai.isReached; i++) Play.run("frames 1");
+		Assert.True(ai.isReached);
+		Assert.Equal(hp, target.curHitPoint);
+		Play.run("wait 3");
+		Assert.True(target.curHitPoint < hp);
+	}
+
 	static string shown(string name) {
 		GUIText t = GameObject.Find(name).guiText;
 		return t.enabled ? t.text : null;
@@ -215,8 +231,7 @@ public class CombatTests {
 		tower.transform.position = new Vector3(120, 0, 60);
 		Play.fight();
 		quiet();
-		tower.GetComponent<BuildingInformation>().radius.SetActive(false);
-		tower.GetComponent<BuildingInformation>().radius = null;
+		unarmed(tower);
 		GameObject spider = spawn(0, 140, 60);
 		EnemyAI ai = spider.GetComponent<EnemyAI>();
 		Play.run("wait 3");
@@ -238,6 +253,31 @@ public class CombatTests {
 		hq.deductHP(5000);
 		Play.run("frames 1");
 		Assert.True(Play.find<BuildingInformation>("Head Quater").isDead);
+	}
+
+	[Fact]
+	public void whenItsTowerFallsAnEnemyMakesForAnotherAndStrikesItOnReachingIt() {
+		pi.gem = 5;
+		GameObject near = Play.build(1, "Archer Tower");
+		GameObject far = Play.build(1, "Frost Tower");
+		near.transform.position = new Vector3(120, 0, 60);
+		far.transform.position = new Vector3(120, 0, 100);
+		Play.fight();
+		quiet();
+		unarmed(near);
+		unarmed(far);
+		EnemyAI ai = spawn(0, 140, 60).GetComponent<EnemyAI>();
+		Play.run("wait 3");
+		Assert.True(ai.isReached);
+		near.GetComponent<BuildingInformation>().curHitPoint = 1;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		Host.log = log;
+		for(int i = 0; i < 250 && near != null; i++) Play.run("frames 1");
+		Play.run("frames 1");
+		Assert.Equal(far, ai.nearestTower);
+		Assert.False(ai.isReached);
+		reaches(ai, far.GetComponent<BuildingInformation>());
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
@@ -282,6 +322,23 @@ public class CombatTests {
 		Assert.False(ci.isDead);
 		Assert.Equal(500, ci.curHp);
 		Assert.Null(shown("GUICounting"));
+	}
+
+	[Fact]
+	public void whenThePlayerDiesAnEnemyStrikingItReachesItsTowerBeforeItStrikes() {
+		GameObject tower = Play.build(1, "Archer Tower");
+		tower.transform.position = new Vector3(170, 0, 60);
+		GameObject player = Play.fight();
+		quiet();
+		unarmed(tower);
+		EnemyAI ai = spawn(0, 190, 60).GetComponent<EnemyAI>();
+		Play.run("wait 4");
+		Assert.True(ai.isHitByPlayer && ai.isReached);
+		player.transform.position = new Vector3(200, 0, 20);
+		player.GetComponent<CharacterInformation>().curHp = 0;
+		Play.run("frames 2");
+		Assert.False(ai.isHitByPlayer || ai.isReached);
+		reaches(ai, tower.GetComponent<BuildingInformation>());
 	}
 
 	[Fact]
