@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -270,7 +271,7 @@ public class CombatTests {
 		Play.run("wait 3");
 		Assert.True(ai.isReached);
 		near.GetComponent<BuildingInformation>().curHitPoint = 1;
-		System.IO.StringWriter log = new System.IO.StringWriter();
+		StringWriter log = new StringWriter();
 		Host.log = log;
 		for(int i = 0; i < 250 && near != null; i++) Play.run("frames 1");
 		Play.run("frames 1");
