@@ -14,15 +14,16 @@ public class EnemyAIReach : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Any building or player touched sets isReached, even if it is not the enemy's current target.
+    /// Touching the target it is after sets isReached: the main building only while the enemy chases it,
+    /// a tower only when it is the enemy's nearest tower, or a live player; past anything else it walks on.
     /// </summary>
     void OnTriggerEnter(Collider other) {
-        if (other.tag == "MainBuilding") {
+        if (other.tag == "MainBuilding" && transform.parent.GetComponent<EnemyAI>().isChasingHeadQuater) {
             Debug.Log("ther tere");
             EnemyAI enemyAI = transform.parent.GetComponent<EnemyAI>();
             enemyAI.isReached = true;
             transform.parent.animation.Stop("run");
-        } else if (other.tag == "Tower") {
+        } else if (other.tag == "Tower" && other.gameObject == transform.parent.GetComponent<EnemyAI>().nearestTower) {
             EnemyAI enemyAI = transform.parent.GetComponent<EnemyAI>();
             enemyAI.isReached = true;
             transform.parent.animation.Stop("run");

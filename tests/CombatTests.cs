@@ -36,7 +36,7 @@ public class CombatTests {
 	// waits until the enemy reaches its target, while its target takes no strike
 	static void reaches(EnemyAI ai, BuildingInformation target) {
 		int hp = target.curHitPoint;
-		for(int i = 0; i < 500 && !ai.isReached; i++) Play.run("frames 1");
+		for(int i = 0; i < 1500 && !ai.isReached; i++) Play.run("frames 1");
 		Assert.True(ai.isReached);
 		Assert.Equal(hp, target.curHitPoint);
 		Play.run("wait 3");
@@ -254,6 +254,18 @@ public class CombatTests {
 		hq.deductHP(5000);
 		Play.run("frames 1");
 		Assert.True(Play.find<BuildingInformation>("Head Quater").isDead);
+	}
+
+	[Fact]
+	public void anEnemyWalksOnPastTheHeadquartersOnItsWayAndStrikesItsTowerOnReachingIt() {
+		GameObject tower = Play.build(1, "Archer Tower");
+		tower.transform.position = new Vector3(109, 0, 77);
+		Play.fight();
+		quiet();
+		unarmed(tower);
+		EnemyAI ai = spawn(0, 190, 140).GetComponent<EnemyAI>();
+		reaches(ai, tower.GetComponent<BuildingInformation>());
+		Assert.True(Vector3.Distance(ai.transform.position, tower.transform.position) < 10);
 	}
 
 	[Fact]
