@@ -63,8 +63,9 @@ public class CombatQuitHUD : MonoBehaviour {
 	  
 	  if(GUI.Button(new Rect(40,400,120,40),"Accept",button))
 	  {
-		  // Accept returns to the normal state, clears the combat objects and closes the dialog;
-		  // time runs again here, since this object is hidden in the normal state.
+		  // Accept takes the 500 gold penalty, returns to the normal state, clears the combat objects
+		  // and closes the dialog; time runs again here, since this object is hidden in the normal state.
+		  GameObject.Find("GameContent").GetComponent<PlayerInformation>().subtractCurGold(500);
 		  sc.isNormal = true;
 		  isShowDialog = false;
 		  Time.timeScale = 1;
@@ -102,6 +103,16 @@ public class CombatQuitHUD : MonoBehaviour {
 	  if(companion)
 	  {
 		  Destroy(companion);
+	  }
+	  
+	  // Damage numbers still floating follow the combat camera, which is hidden in the normal state.
+	  foreach(HPAdjustment text in FindObjectsOfType(typeof(HPAdjustment)))
+	  {
+		  Destroy(text.gameObject);
+	  }
+	  foreach(DamageAdjustment text in FindObjectsOfType(typeof(DamageAdjustment)))
+	  {
+		  Destroy(text.gameObject);
 	  }
 	  
 	  // The next combat starts its waves afresh.

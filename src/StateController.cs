@@ -36,10 +36,12 @@ public class StateController : MonoBehaviour {
 	void Update () {
 		if(isNormal){
 			goNormal();
-			// The countdown is re-armed for the next combat.
+			// The countdown is re-armed for the next combat, and its texts are hidden.
 			startCoolDown = false;
 			isSummon = false;
 			coolDown = 5.0f;
+			beReady.guiText.enabled = false;
+			counitng.guiText.enabled = false;
 			if(seleted != null){
 				Selected s = seleted.GetComponent<Selected>();
 				if(s.isSelected){

@@ -117,9 +117,11 @@ public class CombatTests {
 		Play.click("Cancel");
 		Assert.Equal(1, Time.timeScale);
 		Play.click("Quit");
+		int gold = pi.curGold;
 		Play.click("Accept");
 		Play.run("frames 2");
 		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(gold - 500, pi.curGold);
 		Assert.NotNull(GameObject.Find("MarketHUD"));
 		Assert.Null(GameObject.FindGameObjectWithTag("Enemy"));
 		Assert.Null(GameObject.FindGameObjectWithTag("Player"));
@@ -134,6 +136,34 @@ public class CombatTests {
 		Assert.Equal(1, count("Companion(Clone)"));
 		Assert.InRange(wc.wave1_No, 1, 2);
 		Assert.Equal(0, wc.enemyKilled);
+	}
+
+	[Fact]
+	public void quittingDuringTheCountdownOrWhileThePlayerIsDeadLeavesNoCombatText() {
+		Play.click("combatIcon");
+		Play.click("Accept");
+		Play.run("wait 2.5");
+		Assert.Equal("3", shown("GUICounting"));
+		Play.click("Quit");
+		Play.click("Accept");
+		Play.run("frames 2");
+		Assert.Null(shown("GUIBeReady"));
+		Assert.Null(shown("GUICounting"));
+
+		Play.fight().GetComponent<CharacterInformation>().curHp = 0;
+		Play.run("frames 1");
+		Assert.Equal("Respawn In", shown("GUIBeReady"));
+		Play.find<BuildingHPGUI>("Head Quater").printDamage(5, "");
+		GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyHPGUI>().printDamage(5, "");
+		Play.click("Quit");
+		StringWriter log = new StringWriter();
+		Host.log = log;
+		Play.click("Accept");
+		Play.run("frames 2");
+		Assert.Null(shown("GUIBeReady"));
+		Assert.Null(shown("GUICounting"));
+		Assert.Equal(0, count("HPText(Clone)") + count("DamageText(Clone)"));
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]

@@ -50,6 +50,15 @@ namespace UnityEngine {
 			if((object)obj != null) Host.destroying.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
 
+		// the live components of a type on active objects
+		public static Object[] FindObjectsOfType(Type type) {
+			List<Object> found = new List<Object>();
+			foreach(GameObject o in Host.objects) {
+				if(o.activeInHierarchy) found.AddRange(o.components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed));
+			}
+			return found.ToArray();
+		}
+
 		// copies a GameObject, or the GameObject of a Component, with its children and components
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
