@@ -19,7 +19,7 @@ public class AICombat_Spider : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// C and V trigger attacking and being hit by hand.
-		if(Input.GetKey(KeyCode.C)) {
+		if(Input.GetKeyDown(KeyCode.C)) {
 			fight();
 		}
 		if(Input.GetKey(KeyCode.V)) {
@@ -79,7 +79,7 @@ public class AICombat_Spider : MonoBehaviour {
 	/// Base 40 gives 35 to 46, doubled to 70 to 92 on a crit, or 0 on a miss.
 	/// </summary>
 	public int generateDamage(int baseDamage) {
-		int rand = Random.Range(1,20);
+		int rand = Random.Range(1,21);
 
 		//miss
 		if (rand == 1) {

@@ -21,21 +21,24 @@ public class AIEnemyCombat : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		if(Input.GetKey(KeyCode.C)) {
+		if(Input.GetKeyDown(KeyCode.C)) {
 			fight();
 		}
 		if(Input.GetKey(KeyCode.V)) {
 			beingAtt();
 		}
-		// Only the player attack loop is cancelled each frame while isAttacking is false.
+		// Both attack loops are cancelled each frame while isAttacking is false.
 		if (!isAttacking) {
-			CancelInvoke("attack");
+			cancelAllInvoke();
 		}
-		// After hit1 ends, the enemy resumes attacking the player, even if it was attacking the
-		// building.
+		// After hit1 ends, the enemy resumes attacking the building it was striking, else the player.
 		if(isHitted && !animation.IsPlaying("hit1")) {
 			isHitted = false;
-			fight();
+			if(building) {
+				fightBuilding();
+			} else {
+				fight();
+			}
 		}
 	}
 
@@ -97,7 +100,7 @@ public class AIEnemyCombat : MonoBehaviour {
 	/// Base 40 gives 35 to 46, doubled to 70 to 92 on a crit, or 0 on a miss.
 	/// </summary>
 	public int generateDamage(int baseDamage) {
-		int rand = Random.Range(1,20);
+		int rand = Random.Range(1,21);
 		
 		//miss
 		if (rand == 1) {

@@ -32,6 +32,7 @@ public class AIFighting : MonoBehaviour {
 				AISearching script = GetComponent<AISearching>();
 				script.enabled = true;
 				this.enabled = false;
+				return;
 			}
 			
 			float distance = Vector3.Distance (transform.position, enemy.transform.position);
@@ -63,7 +64,7 @@ public class AIFighting : MonoBehaviour {
 	}
 
 	public int generateDamage(int baseDamage) {
-		int rand = Random.Range(1,20);
+		int rand = Random.Range(1,21);
 		//miss
 		if (rand == 1) {
 			damageType="miss";

@@ -11,7 +11,7 @@ public class CombatHUD : MonoBehaviour {
 	/// <summary>
 	/// The rect is built from the screen size once, so later resolution changes do not move it.
 	/// </summary>
-	private Rect windowRect = new Rect(Screen.width/2 - 125, Screen.height/2 - 290, Screen.width/2 - 250,Screen.height/2 + 250);
+	private Rect windowRect;
 	public GUIStyle scrollStyle;
 	public GUIStyle texting;
 	public GUIStyle button;
@@ -20,6 +20,7 @@ public class CombatHUD : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		windowRect = new Rect(Screen.width/2 - 125, Screen.height/2 - 290, Screen.width/2 - 250,Screen.height/2 + 250);
 		sc = GameObject.Find("StateController").GetComponent<StateController>();
 	}
 	

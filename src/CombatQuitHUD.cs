@@ -11,10 +11,11 @@ public class CombatQuitHUD : MonoBehaviour {
 	public GUIStyle button;
 	
 	private StateController sc;
-	private Rect windowRect = new Rect(Screen.width/2 - 125, Screen.height/2 - 290, Screen.width/2 - 250,Screen.height/2 + 250);
+	private Rect windowRect;
 	
 	// Use this for initialization
 	void Start () {
+		windowRect = new Rect(Screen.width/2 - 125, Screen.height/2 - 290, Screen.width/2 - 250,Screen.height/2 + 250);
 		sc = GameObject.Find("StateController").GetComponent<StateController>();
 	}
 	

@@ -236,11 +236,11 @@ public class EnemyAI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Range(1, 20) with ints excludes 20, so critValue is 1 to 19: 1 misses (1 in 19), 19 crits (1
-    /// in 19). For baseDamage 10 a normal hit is 5 to 16 and a crit 10 to 32.
+    /// Range(1, 21) with ints excludes 21, so critValue is 1 to 20: 1 misses (1 in 20), 19 and 20
+    /// crit (2 in 20). For baseDamage 10 a normal hit is 5 to 16 and a crit 10 to 32.
     /// </summary>
     public int generateDamage(int baseDamage) {
-        int critValue = UnityEngine.Random.Range(1, 20);
+        int critValue = UnityEngine.Random.Range(1, 21);
 
         if (critValue == 1) {
             damageType = "miss";

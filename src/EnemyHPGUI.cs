@@ -80,10 +80,12 @@ public class EnemyHPGUI : MonoBehaviour {
         // Health is clamped at zero.
         if (ei.curHP <= 0) {
             ei.curHP = 0;
+            // A kill is counted once; a further hit on a dead enemy counts nothing.
+            if (ei.isDead) {
+                return;
+            }
             ei.isDead = true;
 
-            // Kills are counted each time health reaches zero; a further hit on a dead enemy
-            // counts again.
             if (!isSpecial) {
                 WaveController waveController = GameObject.Find("WaveController").GetComponent<WaveController>();
                 waveController.enemyKilled++;

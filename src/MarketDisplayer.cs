@@ -17,7 +17,7 @@ public class MarketDisplayer : MonoBehaviour {
 	private PlayerInformation playerInfo;
 	
 	
-	private Rect windowRect = new Rect(0, 0, Screen.width, Screen.height);
+	private Rect windowRect;
 	public int toolBarIndex;
 	private string[] toolBarStrings = {"Economic", "towers", "Decoration", "Mics", "Gem"};
 	private Vector2 scrollViewVector = Vector2.zero;
@@ -31,6 +31,7 @@ public class MarketDisplayer : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		windowRect = new Rect(0, 0, Screen.width, Screen.height);
 		playerInfo = GameObject.Find("GameContent").GetComponent<PlayerInformation>();
 	}
 	

@@ -411,13 +411,13 @@ public class Move : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Rolls 1..19, since the int overload excludes the maximum: 1 misses, 19 crits, anything else
-	/// is a normal hit. Damage is base-5 to base+6. With base 70 that is 65..76, or 130..152 on a
+	/// Rolls 1..20, since the int overload excludes the maximum: 1 misses, 19 and 20 crit, anything
+	/// else is a normal hit. Damage is base-5 to base+6. With base 70 that is 65..76, or 130..152 on a
 	/// crit. The roll also sets damageType as a side effect.
 	/// </summary>
 	public int generateDamage(int baseDamage){
 		
-		int randomNum = Random.Range(1, 20);
+		int randomNum = Random.Range(1, 21);
 		
 		if(randomNum == 1){
 			

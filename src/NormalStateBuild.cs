@@ -86,7 +86,7 @@ public class NormalStateBuild : MonoBehaviour {
 						countX = 0;
 						
 					}
-					else if(hit.point.x > 229){
+					else if(hit.point.x >= 225){
 						
 						countX = 37;
 						
@@ -104,7 +104,7 @@ public class NormalStateBuild : MonoBehaviour {
 						countZ = 0;
 						
 					}
-					else if(hit.point.z > 189){
+					else if(hit.point.z >= 185){
 						
 						countZ = 37;
 						

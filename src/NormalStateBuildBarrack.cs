@@ -13,7 +13,7 @@ public class NormalStateBuildBarrack : NormalStateBuild {
 	
 	private bool showSpec;
 	private bool isTrain;
-	private Rect windowRect = new Rect (Screen.width/2-125, Screen.height/2-290, Screen.width/2 - 250, Screen.height/2 + 50);
+	private Rect windowRect;
 	
 	public NormalStateBuildBarrack () 
 	{
@@ -22,6 +22,7 @@ public class NormalStateBuildBarrack : NormalStateBuild {
 	public override void Start ()
 	{
 		base.Start ();
+		windowRect = new Rect (Screen.width/2-125, Screen.height/2-290, Screen.width/2 - 250, Screen.height/2 + 50);
 		// This rect is appended after whatever the base Start adds, so its index in availableRect
 		// depends on how many the base already put there.
 		Rect costRect = new Rect (Screen.width/2+145, Screen.height-80, 60,60);

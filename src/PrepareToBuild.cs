@@ -53,15 +53,15 @@ public class PrepareToBuild : MonoBehaviour {
 						int width = (int)(transform.localScale.x)/4;
 						int height = (int)(transform.localScale.z)/4;
 						int countX, countZ;
-						// The grid starts at x 73 with 4-unit cells; hits outside are clamped to
-						// cell 0 or 37. For example x 100 gives cell 6.
+						// The grid starts at x 73 with 4-unit cells; hits outside cells 0..37 (x 73 to
+						// 225) are clamped to cell 0 or 37. For example x 100 gives cell 6.
 						if(hitInfo.point.x < 73){countX = 0;}
-						else if(hitInfo.point.x > 229){countX = 37;}
+						else if(hitInfo.point.x >= 225){countX = 37;}
 						else{countX = (int)((hitInfo.point.x - 73)/4);}
 						
 						// Same clamping on z, starting at 33.
 						if(hitInfo.point.z < 33){countZ = 0;}
-						else if(hitInfo.point.z > 189){countZ = 37;}
+						else if(hitInfo.point.z >= 185){countZ = 37;}
 						else{countZ =(int)( (hitInfo.point.z - 33)/4);}
 						
 						// Offsets by half the footprint in whole cells, e.g. cell 6 and width 3

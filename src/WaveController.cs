@@ -20,12 +20,13 @@ public class WaveController : MonoBehaviour {
 	public GUIStyle texting;
 	public GUIStyle button;
 	private string script;
-	private Rect windowRect = new Rect(Screen.width/2 - 125,Screen.height/2 - 290 ,Screen.width/2 - 250, Screen.height/2 +250);
+	private Rect windowRect;
 	
 	private StateController sc;
 	private bool isBoss;
 	// Use this for initialization
 	void Start () {
+		windowRect = new Rect(Screen.width/2 - 125,Screen.height/2 - 290 ,Screen.width/2 - 250, Screen.height/2 +250);
 		sc = GameObject.Find("StateController").GetComponent<StateController>();
 		mainBuilding = GameObject.FindGameObjectWithTag("MainBuilding");
 	}
@@ -58,9 +59,8 @@ public class WaveController : MonoBehaviour {
 			isBoss = true;
 		}
 		
-		// Victory requires curBoss to be 1 and exactly 30 kills, matching the default maxWave1
-		// rather than the field itself.
-		if(curBoss == 1 && enemyKilled == 30){
+		// Victory requires curBoss to be 1 and a kill for each of the maxWave1 regular enemies.
+		if(curBoss == 1 && enemyKilled == maxWave1){
 			script = "Mission Complete";
 			// Freezing timeScale stops the game, but OnGUI keeps running so the dialog still
 			// works.
@@ -82,7 +82,7 @@ public class WaveController : MonoBehaviour {
 			showCombatDialog();
 		}
 		
-		if(curBoss == 1 && enemyKilled == 30){
+		if(curBoss == 1 && enemyKilled == maxWave1){
 			showCombatDialog();
 		}
 	}

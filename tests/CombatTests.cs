@@ -244,6 +244,8 @@ public class CombatTests {
 		Assert.Equal("death1", spider.animation.clip);
 		Assert.False(spider.GetComponent<EnemyAI>().enabled);
 		Assert.Equal(1, wc.enemyKilled);
+		spider.GetComponent<EnemyHPGUI>().printDamage(5, "");
+		Assert.Equal(1, wc.enemyKilled);
 		Play.run("wait 4.5");
 		Assert.False(spider == null);
 		Play.run("wait 0.6");
@@ -460,6 +462,18 @@ public class CombatTests {
 			after[i] = hq.curHitPoint;
 		}
 		Assert.True(after[0] < 2000 || after[1] < after[0]);
+
+		// a hit stops the strikes until hit1 ends, then the spider strikes the headquarters again
+		StringWriter log = new StringWriter();
+		Host.log = log;
+		Play.run("hold V", "frames 5", "release V");
+		Assert.True(combat.isHitted);
+		int hp = hq.curHitPoint;
+		Play.run("wait 1.9");
+		Assert.Equal(hp, hq.curHitPoint);
+		Play.run("wait 2.6");
+		Assert.True(hq.curHitPoint < hp);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
