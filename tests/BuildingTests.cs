@@ -201,6 +201,19 @@ public class BuildingTests {
 		Play.click(new Vector3(150, 8, 110));
 		Assert.False(Play.find<Selected>("Head Quater").isSelected);
 		Assert.False(selected.isSelected);
+
+		// a building in progress that a click misses leaves the chosen one too
+		GameObject tower = Play.buy(1, "Archer Tower");
+		Play.click("acceptStyle");
+		Play.look(p.x, p.z);
+		Play.click(p + new Vector3(0, 0, 12));
+		Play.click(p + new Vector3(0, 6, 0));
+		Assert.Equal("Building In Progress", tower.GetComponent<BuildingInformation>().state);
+		Assert.True(selected.isSelected);
+		Play.look(150, 110);
+		Play.click(new Vector3(150, 8, 110));
+		Assert.False(Play.find<Selected>("Head Quater").isSelected);
+		Assert.False(selected.isSelected);
 	}
 
 	[Fact]
