@@ -98,7 +98,7 @@ public class EnemyAI : MonoBehaviour {
         }
 
         GameObject[] towerList = GameObject.FindGameObjectsWithTag("Tower");
-        System.Collections.ArrayList towerListAlive = new System.Collections.ArrayList();
+        ArrayList towerListAlive = new ArrayList();
         
         foreach(GameObject t in towerList) {
             BuildingInformation bi = t.GetComponent<BuildingInformation>();
@@ -240,20 +240,19 @@ public class EnemyAI : MonoBehaviour {
     /// crit (2 in 20). For baseDamage 10 a normal hit is 5 to 16 and a crit 10 to 32.
     /// </summary>
     public int generateDamage(int baseDamage) {
-        int critValue = UnityEngine.Random.Range(1, 21);
+        int critValue = Random.Range(1, 21);
 
         if (critValue == 1) {
             damageType = "miss";
             return 0;
         } else if (critValue == 20 || critValue == 19) {
             damageType = "crit";
-            int factor = UnityEngine.Random.Range(baseDamage - 5, baseDamage + 7);
-            return factor * 2;
+            int damage = Random.Range(baseDamage - 5, baseDamage + 7);
+            return damage * 2;
         }
         
         // damageType is shared state read by printDamage right after this returns.
         damageType = string.Empty;
-        int num1 = UnityEngine.Random.Range(baseDamage - 5, baseDamage + 7);
-        return num1;
+        return Random.Range(baseDamage - 5, baseDamage + 7);
     }
 }
