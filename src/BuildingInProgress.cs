@@ -191,8 +191,7 @@ public class BuildingInProgress : MonoBehaviour {
 		// The level goes up after the done animation starts, so that animation uses the names
 		// picked for the old level.
 		increaseBuildingLevel();
-		Selected temp = GetComponent<Selected>();
-		temp.isSelected = true;
+		GetComponent<Selected>().isSelected = true;
 	}
 	
 	public virtual void adjustTimeBaseOnLevel()
