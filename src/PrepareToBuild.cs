@@ -66,9 +66,9 @@ public class PrepareToBuild : MonoBehaviour {
 						
 						// Offsets by half the footprint in whole cells, e.g. cell 6 and width 3
 						// gives 73 + 24 + 4 = 101.
-						int XX = 73 + 4*countX + ((width/2)*4);
-						int ZZ = 33 + 4*countZ + ((height/2)*4);
-						Vector3 newPos = new Vector3(XX, transform.position.y, ZZ);
+						int newX = 73 + 4*countX + ((width/2)*4);
+						int newZ = 33 + 4*countZ + ((height/2)*4);
+						Vector3 newPos = new Vector3(newX, transform.position.y, newZ);
 						transform.position = newPos;
 					}
 				}
