@@ -29,7 +29,7 @@ public class ExpHUD : MonoBehaviour {
 
     private void showExpBar() {
         Rect rect = new Rect(130, 100, 200, 20);
-        GUI.Box(rect, string.Empty + maxExp, backGroundStyle);
+        GUI.Box(rect, "" + maxExp, backGroundStyle);
     }
 
     private void showExpBarOutline() {

@@ -37,7 +37,7 @@ public class GemHUD : MonoBehaviour {
             );
             GUI.Label(
                 new Rect(Screen.width-228, 72, 156, 36),
-                curGem + string.Empty,
+                curGem + "",
                 gemLabel
             );
     }

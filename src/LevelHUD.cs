@@ -35,7 +35,7 @@ public class LevelHUD : MonoBehaviour {
     private void showLevelIcon() {
         GUI.Box(
             new Rect(20, 20, 40, 40),
-            level + string.Empty,
+            level + "",
             levelIcon
         );
     }

@@ -28,7 +28,7 @@ public class ManaBarHUD : MonoBehaviour {
 
     private void showManaBar() {
         Rect rect = new Rect(135, 64, 210, 27);
-        GUI.Box(rect, string.Empty + maxMana, backGroundStyle);
+        GUI.Box(rect, "" + maxMana, backGroundStyle);
     }
 
     private void showManaBarOutline() {

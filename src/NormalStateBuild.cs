@@ -222,7 +222,7 @@ public class NormalStateBuild : MonoBehaviour {
 		// The headquarters has no sell button.
 		if(bi.title != "Head Quater"){
 			
-			if(GUI.Button(availableRect[2], bi.price / 2 + string.Empty, sellStyle)){
+			if(GUI.Button(availableRect[2], bi.price / 2 + "", sellStyle)){
 				
 				sell();
 				
