@@ -2,12 +2,12 @@ using UnityEngine;
 
 // we need to create different class script for each tower/buildings because we don't want to define any weird 
 // settings in the inspector view as for correct animation playing
+/// <summary>
+/// Base upgrade timer for a building: counts bi.time down, shows the seconds left, and offers a
+/// gem purchase to finish early.
+/// </summary>
 public class BuildingInProgress : MonoBehaviour {
 	
-	/// <summary>
-	/// Base upgrade timer for a building: counts bi.time down, shows the seconds left, and offers a
-	/// gem purchase to finish early.
-	/// </summary>
 	public bool isShow; // GUI to show building time
 	public float coolDown;
 	public bool coolDownStart;

@@ -11,12 +11,9 @@ public class Move : MonoBehaviour {
 	AnimatorTransitionInfo currentTransition;
 	
 	//hash
-	
+	// The hashes must match the full "Layer.State" paths in the controller, or the state checks
+	// below never fire.
 	static int idleState = Animator.StringToHash("Base Layer.Idle");
-	/// <summary>
-	/// The hashes must match the full "Layer.State" paths in the controller, or the state checks
-	/// below never fire.
-	/// </summary>
 	static int moveState = Animator.StringToHash("Base Layer.Run");
 	static int att1State = Animator.StringToHash("Base Layer.Attack1");
 	static int att2State = Animator.StringToHash("Base Layer.Attack2");
